@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using GoldMind.GoldPriceWebService;
 using GoldMind.ViewModels;
-using GoldMind.Support;
 
 namespace GoldMind.Model
 {
@@ -158,8 +157,9 @@ namespace GoldMind.Model
         void _serviceClient_GetGoldPriceCompleted(object sender, GetGoldPriceCompletedEventArgs e)
         {
             // A repeat reply refreshes the existing model in place, so views bound to it keep
-            // their reference.
-            if (_cache[(int)e.Result.Currency] != null)
+            // their reference; a reply for a currency that Currencys does not hold yet, as after
+            // a restored cache, counts as its first.
+            if (_cache[(int)e.Result.Currency] != null && currencys.Contains(e.Result.Currency))
             {
                 _cache[(int)e.Result.Currency].Data = e.Result;
             }

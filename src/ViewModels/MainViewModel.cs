@@ -316,7 +316,8 @@ namespace GoldMind.ViewModels
 
             // Calculator is created here only if _model_PriceLoadDone has not already created it
             // above.
-            Calculator = new CalculatorViewModel(_model);
+            if (Calculator == null)
+                Calculator = new CalculatorViewModel(_model);
             Calculator.Units = Units;
 
         }

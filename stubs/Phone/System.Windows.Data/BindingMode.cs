@@ -1,0 +1,9 @@
+// Stand-in for Silverlight's BindingMode.
+namespace System.Windows.Data
+{
+    public enum BindingMode
+    {
+        OneWay = 1,
+        TwoWay = 2,
+    }
+}
