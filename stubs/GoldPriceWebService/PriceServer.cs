@@ -3,11 +3,14 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Text;
 using System.Text.Json;
 using System.Threading.Tasks;
 using System.Xml.Linq;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Logging;
 
 namespace GoldPriceWebService
 {
@@ -19,18 +22,22 @@ namespace GoldPriceWebService
         private static readonly XNamespace Service = "http://tempuri.org/";
         private static readonly XNamespace DataContract = "http://schemas.datacontract.org/2004/07/GoldPriceWebServiceLibrary";
 
-        private readonly HttpListener _listener = new HttpListener();
+        private readonly WebApplication _app;
         private readonly JsonElement _data;
 
         /// <summary>
-        /// Serves at the address's host and port until disposed.
+        /// Serves at the address, on the framework's own web server, until disposed.
         /// </summary>
         public PriceServer(string address, string dataFile)
         {
             _data = JsonDocument.Parse(File.ReadAllText(dataFile)).RootElement;
-            _listener.Prefixes.Add(new Uri(address).GetLeftPart(UriPartial.Authority) + "/");
-            _listener.Start();
-            Task.Run(Serve);
+            var uri = new Uri(address);
+            WebApplicationBuilder builder = WebApplication.CreateSlimBuilder();
+            builder.Logging.ClearProviders();
+            builder.WebHost.UseUrls(uri.GetLeftPart(UriPartial.Authority));
+            _app = builder.Build();
+            _app.MapPost(uri.AbsolutePath, Answer);
+            _app.StartAsync().GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -43,47 +50,25 @@ namespace GoldPriceWebService
                 .Attribute("address").Value;
         }
 
+        /// <summary>
+        /// Returns once the process is asked to stop (Ctrl+C, SIGTERM).
+        /// </summary>
+        public void WaitForShutdown()
+        {
+            _app.WaitForShutdown();
+        }
+
         public void Dispose()
         {
-            _listener.Close();
+            _app.StopAsync().GetAwaiter().GetResult();
         }
 
-        private async Task Serve()
+        private async Task Answer(HttpContext context)
         {
-            while (true)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = await _listener.GetContextAsync();
-                }
-                catch (Exception)
-                {
-                    return; // closed
-                }
-                _ = Task.Run(() => Answer(context));
-            }
-        }
-
-        private void Answer(HttpListenerContext context)
-        {
-            using (HttpListenerResponse response = context.Response)
-            {
-                byte[] body;
-                try
-                {
-                    XDocument request = XDocument.Load(context.Request.InputStream);
-                    XElement call = request.Descendants(Service + "GetGoldPrice").Single();
-                    body = Encoding.UTF8.GetBytes(Envelope(call.Element(Service + "cur").Value).ToString(SaveOptions.DisableFormatting));
-                }
-                catch (Exception)
-                {
-                    response.StatusCode = 400;
-                    return;
-                }
-                response.ContentType = "text/xml; charset=utf-8";
-                response.OutputStream.Write(body, 0, body.Length);
-            }
+            XDocument request = await XDocument.LoadAsync(context.Request.Body, LoadOptions.None, context.RequestAborted);
+            XElement call = request.Descendants(Service + "GetGoldPrice").Single();
+            context.Response.ContentType = "text/xml; charset=utf-8";
+            await context.Response.WriteAsync(Envelope(call.Element(Service + "cur").Value).ToString(SaveOptions.DisableFormatting));
         }
 
         /// <summary>

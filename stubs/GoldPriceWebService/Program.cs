@@ -2,7 +2,6 @@
 // ServiceReferences.ClientConfig names, from prices.json, until stopped.
 using System;
 using System.IO;
-using System.Threading;
 
 namespace GoldPriceWebService
 {
@@ -11,10 +10,10 @@ namespace GoldPriceWebService
         public static void Main()
         {
             string address = PriceServer.Address(Path.Combine(AppContext.BaseDirectory, "ServiceReferences.ClientConfig"));
-            using (new PriceServer(address, Path.Combine(AppContext.BaseDirectory, "prices.json")))
+            using (var server = new PriceServer(address, Path.Combine(AppContext.BaseDirectory, "prices.json")))
             {
                 Console.WriteLine("GoldPriceWebService listening on " + address);
-                Thread.Sleep(Timeout.Infinite);
+                server.WaitForShutdown();
             }
         }
     }

@@ -1,4 +1,5 @@
-// Stand-in for Silverlight's Storyboard: nothing is animated, only whether it runs is kept.
+// Stand-in for Silverlight's Storyboard: nothing is animated; the phone prints when one begins
+// and stops.
 namespace System.Windows.Media.Animation
 {
     public class Storyboard : DependencyObject
@@ -7,11 +8,15 @@ namespace System.Windows.Media.Animation
 
         public void Begin()
         {
+            if (!IsRunning)
+                Console.WriteLine("storyboard begins");
             IsRunning = true;
         }
 
         public void Stop()
         {
+            if (IsRunning)
+                Console.WriteLine("storyboard stops");
             IsRunning = false;
         }
     }

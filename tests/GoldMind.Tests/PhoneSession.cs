@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+namespace GoldMind.Tests
+{
+    /// <summary>
+    /// The stand-in phone run as its own process with the app, its isolated storage in a folder
+    /// of the test's, and the server stand-in running.
+    /// </summary>
+    internal sealed class PhoneSession : IDisposable
+    {
+        private static readonly TimeSpan Bound = TimeSpan.FromSeconds(60);
+
+        private readonly Process _process;
+        private readonly List<string> _lines = new List<string>();
+        private int _read;
+        private bool _ended;
+
+        internal PhoneSession(string storage, params string[] arguments)
+        {
+            Server.Start();
+            var start = new ProcessStartInfo(arguments.Length > 0 && arguments[0] == "unshare" ? "unshare" : "dotnet")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                UseShellExecute = false,
+            };
+            if (start.FileName == "unshare")
+            {
+                start.ArgumentList.Add("-n");
+                start.ArgumentList.Add("dotnet");
+            }
+            start.ArgumentList.Add("exec");
+            start.ArgumentList.Add(typeof(PhoneDevice.Program).Assembly.Location);
+            foreach (string argument in arguments)
+                if (argument != "unshare")
+                    start.ArgumentList.Add(argument);
+            start.Environment["XDG_DATA_HOME"] = storage;
+            _process = Process.Start(start);
+            _process.OutputDataReceived += (sender, e) =>
+            {
+                lock (_lines)
+                {
+                    if (e.Data == null)
+                        _ended = true;
+                    else
+                        _lines.Add(e.Data);
+                    Monitor.PulseAll(_lines);
+                }
+            };
+            _process.BeginOutputReadLine();
+        }
+
+        internal static string NewStorage()
+        {
+            return Path.Combine(Path.GetTempPath(), "GoldMind.Tests", Guid.NewGuid().ToString("N"));
+        }
+
+        /// <summary>
+        /// What the phone printed for the command, up to its "ok".
+        /// </summary>
+        internal string Send(string command)
+        {
+            _process.StandardInput.WriteLine(command);
+            return ReadUntil(line => line == "ok");
+        }
+
+        /// <summary>
+        /// Shows the screen until it holds the text, and returns it.
+        /// </summary>
+        internal string WaitForScreen(string text)
+        {
+            DateTime deadline = DateTime.UtcNow + Bound;
+            while (true)
+            {
+                string screen = Send("screen");
+                if (screen.Contains(text))
+                    return screen;
+                if (DateTime.UtcNow > deadline)
+                    throw new TimeoutException("The screen never showed " + text + ":\n" + screen);
+                Thread.Sleep(50);
+            }
+        }
+
+        /// <summary>
+        /// Opens MainPage and waits until its load has finished.
+        /// </summary>
+        internal string WaitForLoad()
+        {
+            return WaitForScreen("performanceProgressBar1: stopped");
+        }
+
+        /// <summary>
+        /// The text of the element with that x:Name on a screen.
+        /// </summary>
+        internal static string Value(string screen, string name)
+        {
+            Match match = Regex.Match(screen, @"^\d+ \w+ " + name + @"(?: \(focus\))?: (.*)$", RegexOptions.Multiline);
+            if (!match.Success)
+                throw new ArgumentException("No " + name + " on the screen:\n" + screen);
+            return match.Groups[1].Value.TrimEnd('\r');
+        }
+
+        /// <summary>
+        /// The items of the list with that x:Name on a screen, the selected one marked "* ".
+        /// </summary>
+        internal static List<string> Items(string screen, string name)
+        {
+            var items = new List<string>();
+            string[] lines = screen.Replace("\r", "").Split('\n');
+            int i = Array.FindIndex(lines, line => Regex.IsMatch(line, @"^\d+ ListBox " + name + "( |$)")) + 1;
+            for (; i > 0 && i < lines.Length && lines[i].StartsWith("    "); i++)
+                items.Add(lines[i].Trim());
+            return items;
+        }
+
+        /// <summary>
+        /// Reads what the phone prints until a line fits; throws if the phone ends first or takes
+        /// too long.
+        /// </summary>
+        internal string ReadUntil(Func<string, bool> last)
+        {
+            var text = new StringBuilder();
+            DateTime deadline = DateTime.UtcNow + Bound;
+            lock (_lines)
+            {
+                while (true)
+                {
+                    while (_read < _lines.Count)
+                    {
+                        string line = _lines[_read++];
+                        text.AppendLine(line);
+                        if (last(line))
+                            return text.ToString();
+                    }
+                    TimeSpan left = deadline - DateTime.UtcNow;
+                    if (_ended || left <= TimeSpan.Zero)
+                        throw new TimeoutException("The phone ended or took too long:\n" + text);
+                    Monitor.Wait(_lines, left);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Ends the input, as the phone's end of input closes the app, and returns the rest of
+        /// what it printed.
+        /// </summary>
+        internal string Close()
+        {
+            _process.StandardInput.Close();
+            return Exit();
+        }
+
+        /// <summary>
+        /// Waits for the phone to end, and returns the rest of what it printed.
+        /// </summary>
+        internal string Exit()
+        {
+            Assert.True(_process.WaitForExit((int)Bound.TotalMilliseconds), "The phone did not end.");
+            _process.WaitForExit();
+            lock (_lines)
+            {
+                string rest = string.Join("\n", _lines.GetRange(_read, _lines.Count - _read));
+                _read = _lines.Count;
+                return rest;
+            }
+        }
+
+        internal int ExitCode
+        {
+            get { return _process.ExitCode; }
+        }
+
+        public void Dispose()
+        {
+            if (!_process.HasExited)
+                _process.Kill();
+            _process.Dispose();
+        }
+    }
+}
