@@ -123,7 +123,7 @@ namespace GoldMind.Tests
                 string output = phone.Exit();
 
                 Assert.Contains("message box: No internet connection is available.", output);
-                Assert.Equal(1, phone.ExitCode);
+                Assert.Equal(1, phone.ExitCodeOnceEnded());
             }
         }
     }

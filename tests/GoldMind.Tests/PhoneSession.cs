@@ -72,6 +72,15 @@ namespace GoldMind.Tests
         }
 
         /// <summary>
+        /// Sends a command that ends the app, and returns the rest of what the phone printed.
+        /// </summary>
+        internal string End(string command)
+        {
+            _process.StandardInput.WriteLine(command);
+            return Exit();
+        }
+
+        /// <summary>
         /// Shows the screen until it holds the text, and returns it.
         /// </summary>
         internal string WaitForScreen(string text)
@@ -114,7 +123,7 @@ namespace GoldMind.Tests
         {
             var items = new List<string>();
             string[] lines = screen.Replace("\r", "").Split('\n');
-            int i = Array.FindIndex(lines, line => Regex.IsMatch(line, @"^\d+ ListBox " + name + "( |$)")) + 1;
+            int i = Array.FindIndex(lines, line => Regex.IsMatch(line, @"^\d+ ListBox" + (name.Length > 0 ? " " + name : "") + "( |$)")) + 1;
             for (; i > 0 && i < lines.Length && lines[i].StartsWith("    "); i++)
                 items.Add(lines[i].Trim());
             return items;
@@ -172,9 +181,10 @@ namespace GoldMind.Tests
             }
         }
 
-        internal int ExitCode
+        internal int ExitCodeOnceEnded()
         {
-            get { return _process.ExitCode; }
+            Exit();
+            return _process.ExitCode;
         }
 
         public void Dispose()
