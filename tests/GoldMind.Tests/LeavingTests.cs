@@ -94,6 +94,7 @@ namespace GoldMind.Tests
                     var created = new MainViewModel(new GoldPriceWebServiceClient());
                     // Before any reply can arrive on this thread.
                     Assert.Equal(Server.OuncePrice("USD"), created.PriceData.PriceOz);
+                    Assert.True(created.Calculator.Value > 0);
                     created.LoadDone += secondLoad.Set;
                     return created;
                 });

@@ -78,8 +78,11 @@ namespace GoldMind.Tests
             {
                 phone.WaitForLoad();
 
-                Assert.Contains("storyboard begins", phone.Send("tap Update"));
-                phone.ReadUntil(line => line == "storyboard stops");
+                string tapped = phone.Send("tap Update");
+                Assert.Contains("storyboard begins", tapped);
+                // The price may arrive before the tap's own "ok".
+                if (!tapped.Contains("storyboard stops"))
+                    phone.ReadUntil(line => line == "storyboard stops");
                 Assert.Contains("storyboards running: none", phone.Send("screen"));
             }
         }
