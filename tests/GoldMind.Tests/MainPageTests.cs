@@ -9,8 +9,6 @@ namespace GoldMind.Tests
     /// </summary>
     public class MainPageTests
     {
-        private const double GramsPerOunce = 31.1034768;
-
         [Fact]
         public void StartShowsMainPageWithAllCurrenciesOnceLoaded()
         {
@@ -33,7 +31,7 @@ namespace GoldMind.Tests
                 string screen = phone.WaitForLoad();
 
                 Assert.Matches(@"PriceOz: " + Regex.Escape(Server.Format(Server.OuncePrice("USD"))) + @"\s+\d+ TextBlock: \$", screen);
-                Assert.Matches(@"PriceGram: " + Regex.Escape(Server.Format(Server.OuncePrice("USD") / GramsPerOunce)) + @"\s+\d+ TextBlock: \$", screen);
+                Assert.Matches(@"PriceGram: " + Regex.Escape(Server.Format(Server.OuncePrice("USD") / Server.GramsPerOunce)) + @"\s+\d+ TextBlock: \$", screen);
                 Assert.Contains("TextBlock: Gold price per ounce", screen);
             }
         }
@@ -50,7 +48,7 @@ namespace GoldMind.Tests
                 string screen = phone.Send("screen");
 
                 Assert.Equal("10005", PhoneSession.Value(screen, "MyGoldWeightText"));
-                Assert.Equal(Server.Format(Server.OuncePrice("USD") / GramsPerOunce * 10005), PhoneSession.Value(screen, "MyPriceText"));
+                Assert.Equal(Server.Format(Server.OuncePrice("USD") / Server.GramsPerOunce * 10005), PhoneSession.Value(screen, "MyPriceText"));
             }
         }
 
@@ -67,7 +65,7 @@ namespace GoldMind.Tests
 
                 Assert.Equal("EURO", PhoneSession.Value(screen, "SettingCurrencySelect"));
                 Assert.Matches(@"PriceOz: " + Regex.Escape(Server.Format(Server.OuncePrice("EURO"))) + @"\s+\d+ TextBlock: €", screen);
-                Assert.Equal(Server.Format(Server.OuncePrice("EURO") / (GramsPerOunce / 1000) * 1000), PhoneSession.Value(screen, "MyPriceText"));
+                Assert.Equal(Server.Format(Server.OuncePrice("EURO") / (Server.GramsPerOunce / 1000) * 1000), PhoneSession.Value(screen, "MyPriceText"));
             }
         }
 
@@ -114,7 +112,7 @@ namespace GoldMind.Tests
                 screen = phone.Send("screen");
 
                 Assert.Equal("K18", PhoneSession.Value(screen, "CaratText"));
-                Assert.Equal(Server.Format(Server.OuncePrice("EURO") / (GramsPerOunce / 1000) * 10 * 0.75), PhoneSession.Value(screen, "CalculatorValue"));
+                Assert.Equal(Server.Format(Server.OuncePrice("EURO") / (Server.GramsPerOunce / 1000) * 10 * 0.75), PhoneSession.Value(screen, "CalculatorValue"));
             }
         }
 

@@ -85,24 +85,31 @@ namespace GoldMind.Tests
         /// </summary>
         internal string WaitForScreen(string text)
         {
+            return WaitForScreen(screen => screen.Contains(text), text);
+        }
+
+        /// <summary>
+        /// Opens MainPage and waits until all 14 currencies have answered and the progress bar
+        /// stopped.
+        /// </summary>
+        internal string WaitForLoad()
+        {
+            return WaitForScreen(screen => screen.Contains("performanceProgressBar1: stopped")
+                                           && Items(screen, "CurrencySetting").Count == 14, "the load's end");
+        }
+
+        private string WaitForScreen(Func<string, bool> shown, string what)
+        {
             DateTime deadline = DateTime.UtcNow + Bound;
             while (true)
             {
                 string screen = Send("screen");
-                if (screen.Contains(text))
+                if (shown(screen))
                     return screen;
                 if (DateTime.UtcNow > deadline)
-                    throw new TimeoutException("The screen never showed " + text + ":\n" + screen);
+                    throw new TimeoutException("The screen never showed " + what + ":\n" + screen);
                 Thread.Sleep(50);
             }
-        }
-
-        /// <summary>
-        /// Opens MainPage and waits until its load has finished.
-        /// </summary>
-        internal string WaitForLoad()
-        {
-            return WaitForScreen("performanceProgressBar1: stopped");
         }
 
         /// <summary>

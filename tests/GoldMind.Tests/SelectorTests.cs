@@ -9,8 +9,6 @@ namespace GoldMind.Tests
     /// </summary>
     public class SelectorTests
     {
-        private const double GramsPerOunce = 31.1034768;
-
         [Fact]
         public void UnitSelectorOpensOnTheCurrentUnitAndSetsTheChosenOne()
         {
@@ -26,7 +24,7 @@ namespace GoldMind.Tests
                 Assert.Equal(new[] { "* Gram", "Kilogram", "Ounce", "OunceTroy" }, PhoneSession.Items(selector, ""));
                 Assert.StartsWith("MainPage", screen);
                 Assert.Equal("Kilogram", PhoneSession.Value(screen, "SettingUnitSelect"));
-                Assert.Equal(Server.Format(Server.OuncePrice("USD") / (GramsPerOunce / 1000) * 1000), PhoneSession.Value(screen, "MyPriceText"));
+                Assert.Equal(Server.Format(Server.OuncePrice("USD") / (Server.GramsPerOunce / 1000) * 1000), PhoneSession.Value(screen, "MyPriceText"));
             }
         }
 
@@ -64,7 +62,7 @@ namespace GoldMind.Tests
 
                 Assert.Contains("* K9", PhoneSession.Items(selector, ""));
                 Assert.Equal("K22", PhoneSession.Value(screen, "CaratText"));
-                Assert.Equal(Server.Format(Server.OuncePrice("EURO") / GramsPerOunce * 1 * 0.916), PhoneSession.Value(screen, "CalculatorValue"));
+                Assert.Equal(Server.Format(Server.OuncePrice("EURO") / Server.GramsPerOunce * 1 * 0.916), PhoneSession.Value(screen, "CalculatorValue"));
             }
         }
     }

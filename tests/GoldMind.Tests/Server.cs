@@ -12,6 +12,8 @@ namespace GoldMind.Tests
     /// </summary>
     internal static class Server
     {
+        internal const double GramsPerOunce = 31.1034768;
+
         internal static readonly CultureInfo Culture = CultureInfo.GetCultureInfo("en-US");
 
         private static readonly Lazy<PriceServer> _server = new Lazy<PriceServer>(() =>

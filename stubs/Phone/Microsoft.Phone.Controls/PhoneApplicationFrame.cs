@@ -44,7 +44,7 @@ namespace Microsoft.Phone.Controls
         /// </summary>
         internal bool Navigate(Uri source)
         {
-            Dispatcher.Current.BeginInvoke(() => Show(Create(source), source, true));
+            Dispatcher.Current.BeginInvoke(() => Show(Create(source), true));
             return true;
         }
 
@@ -56,7 +56,7 @@ namespace Microsoft.Phone.Controls
             if (!CanGoBack)
                 throw new InvalidOperationException("There is no page to go back to.");
             PhoneApplicationPage page = _backStack.Pop();
-            Dispatcher.Current.BeginInvoke(() => Show(page, null, false));
+            Dispatcher.Current.BeginInvoke(() => Show(page, false));
         }
 
         private PhoneApplicationPage Create(Uri source)
@@ -71,7 +71,7 @@ namespace Microsoft.Phone.Controls
             catch (Exception e)
             {
                 Exception error = e is TargetInvocationException ? e.InnerException : e;
-                var args = new NavigationFailedEventArgs(source, error);
+                var args = new NavigationFailedEventArgs();
                 if (NavigationFailed != null)
                     NavigationFailed(this, args);
                 if (!args.Handled)
@@ -83,7 +83,7 @@ namespace Microsoft.Phone.Controls
         /// <summary>
         /// Raises Navigated, gives the page's bindings their values, then raises Loaded.
         /// </summary>
-        private void Show(PhoneApplicationPage page, Uri source, bool forward)
+        private void Show(PhoneApplicationPage page, bool forward)
         {
             if (page == null)
                 return;
@@ -92,7 +92,7 @@ namespace Microsoft.Phone.Controls
             Content = page;
             page.NavigationService = _navigationService;
             if (Navigated != null)
-                Navigated(this, new NavigationEventArgs(page, source));
+                Navigated(this, new NavigationEventArgs());
             page.RefreshBindings();
             page.OnLoaded();
         }

@@ -17,7 +17,7 @@ namespace System.Windows.Controls
                 double old = _value;
                 _value = Math.Max(Minimum, Math.Min(Maximum, value));
                 if (_value != old && ValueChanged != null)
-                    ValueChanged(this, new RoutedPropertyChangedEventArgs<double>(old, _value));
+                    ValueChanged(this, new RoutedPropertyChangedEventArgs<double>(_value));
             }
         }
 

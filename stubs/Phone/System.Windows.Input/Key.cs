@@ -3,7 +3,6 @@ namespace System.Windows.Input
 {
     public enum Key
     {
-        None = 0,
         Back = 1,
         Delete = 19,
         D0 = 20, D1, D2, D3, D4, D5, D6, D7, D8, D9,

@@ -46,9 +46,9 @@ namespace System.Windows.Threading
                 {
                     a();
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    if (Application.Current == null || !Application.Current.OnUnhandledException(e))
+                    if (Application.Current == null || !Application.Current.OnUnhandledException())
                     {
                         Shutdown();
                         throw;

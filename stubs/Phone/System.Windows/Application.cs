@@ -31,9 +31,9 @@ namespace System.Windows
         /// <summary>
         /// Raises UnhandledException; true when a handler marked the exception handled.
         /// </summary>
-        internal bool OnUnhandledException(Exception exception)
+        internal bool OnUnhandledException()
         {
-            var args = new ApplicationUnhandledExceptionEventArgs(exception);
+            var args = new ApplicationUnhandledExceptionEventArgs();
             if (UnhandledException != null)
                 UnhandledException(this, args);
             return args.Handled;

@@ -1,17 +1,11 @@
-// Stand-in for Silverlight's ApplicationUnhandledExceptionEventArgs.
+// Stand-in for Silverlight's ApplicationUnhandledExceptionEventArgs: whether a handler handled
+// the exception.
 using System;
 
 namespace System.Windows
 {
     public class ApplicationUnhandledExceptionEventArgs : EventArgs
     {
-        internal ApplicationUnhandledExceptionEventArgs(Exception exception)
-        {
-            ExceptionObject = exception;
-        }
-
-        public Exception ExceptionObject { get; private set; }
-
         public bool Handled { get; set; }
     }
 }
