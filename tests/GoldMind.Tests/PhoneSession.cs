@@ -164,16 +164,6 @@ namespace GoldMind.Tests
         }
 
         /// <summary>
-        /// Ends the input, as the phone's end of input closes the app, and returns the rest of
-        /// what it printed.
-        /// </summary>
-        internal string Close()
-        {
-            _process.StandardInput.Close();
-            return Exit();
-        }
-
-        /// <summary>
         /// Waits for the phone to end, and returns the rest of what it printed.
         /// </summary>
         internal string Exit()
