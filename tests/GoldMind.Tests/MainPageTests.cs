@@ -119,7 +119,7 @@ namespace GoldMind.Tests
         [Fact]
         public void WithoutANetworkTheAppSaysSoAndLeaves()
         {
-            using (var phone = new PhoneSession(PhoneSession.NewStorage(), "unshare"))
+            using (var phone = new PhoneSession(PhoneSession.NewStorage(), network: false))
             {
                 string output = phone.Exit();
 

@@ -22,25 +22,27 @@ namespace GoldMind.Tests
         private int _read;
         private bool _ended;
 
-        internal PhoneSession(string storage, params string[] arguments)
+        /// <summary>
+        /// Without a network, the phone runs in a network namespace of its own (unshare -n).
+        /// </summary>
+        internal PhoneSession(string storage, string argument = null, bool network = true)
         {
             Server.Start();
-            var start = new ProcessStartInfo(arguments.Length > 0 && arguments[0] == "unshare" ? "unshare" : "dotnet")
+            var start = new ProcessStartInfo(network ? "dotnet" : "unshare")
             {
                 RedirectStandardInput = true,
                 RedirectStandardOutput = true,
                 UseShellExecute = false,
             };
-            if (start.FileName == "unshare")
+            if (!network)
             {
                 start.ArgumentList.Add("-n");
                 start.ArgumentList.Add("dotnet");
             }
             start.ArgumentList.Add("exec");
             start.ArgumentList.Add(typeof(PhoneDevice.Program).Assembly.Location);
-            foreach (string argument in arguments)
-                if (argument != "unshare")
-                    start.ArgumentList.Add(argument);
+            if (argument != null)
+                start.ArgumentList.Add(argument);
             start.Environment["XDG_DATA_HOME"] = storage;
             _process = Process.Start(start);
             _process.OutputDataReceived += (sender, e) =>

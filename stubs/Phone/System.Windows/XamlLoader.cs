@@ -2,7 +2,6 @@
 // its component, with names, resources, events, {StaticResource} and {Binding}.
 using System.Collections;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -141,14 +140,7 @@ namespace System.Windows
             if (value is Binding)
                 ((FrameworkElement)target).Bindings.Add(new BindingExpression((FrameworkElement)target, property, (Binding)value));
             else
-                property.SetValue(target, value is string ? FromString((string)value, property.PropertyType) : value);
-        }
-
-        private static object FromString(string text, Type type)
-        {
-            if (type.IsAssignableFrom(typeof(string)))
-                return text;
-            return TypeDescriptor.GetConverter(type).ConvertFromInvariantString(text);
+                property.SetValue(target, BindingExpression.ConvertTo(value, property.PropertyType));
         }
 
         /// <summary>
@@ -180,7 +172,7 @@ namespace System.Windows
                 PropertyInfo property = typeof(Binding).GetProperty(argument.Substring(0, equals).Trim());
                 string valueText = argument.Substring(equals + 1).Trim();
                 object value = valueText.StartsWith("'") ? valueText.Trim('\'') : Value(valueText, context);
-                property.SetValue(binding, value is string ? FromString((string)value, property.PropertyType) : value);
+                property.SetValue(binding, BindingExpression.ConvertTo(value, property.PropertyType));
             }
             return binding;
         }
