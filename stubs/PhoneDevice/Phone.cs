@@ -28,6 +28,7 @@ namespace PhoneDevice
         private Application _app;
         private PhoneApplicationFrame _frame;
         private FrameworkElement _focus;
+        private ReplyCounter _replies;
 
         internal Phone(Dispatcher dispatcher)
         {
@@ -49,6 +50,8 @@ namespace PhoneDevice
         /// </summary>
         internal void Start(Assembly assembly, bool activated)
         {
+            _replies = new ReplyCounter(SynchronizationContext.Current);
+            SynchronizationContext.SetSynchronizationContext(_replies);
             _app = (Application)Activator.CreateInstance(assembly.GetTypes().First(t => t.IsSubclassOf(typeof(Application))));
             foreach (PhoneApplicationService service in Services())
             {
@@ -62,7 +65,7 @@ namespace PhoneDevice
             string manifest = Path.Combine(Path.GetDirectoryName(assembly.Location), "Properties", "WMAppManifest.xml");
             XElement task = XDocument.Load(manifest).Descendants().First(e => e.Name.LocalName == "DefaultTask");
             _frame.Navigate(new Uri("/" + (string)task.Attribute("NavigationPage"), UriKind.Relative));
-            _dispatcher.BeginInvoke(() => Idle.Set());
+            _dispatcher.BeginInvoke(() => _replies.WhenNoneAwaited(() => Idle.Set()));
         }
 
         internal void Command(string line)
@@ -108,14 +111,15 @@ namespace PhoneDevice
                     Console.WriteLine(Help);
                     break;
             }
-            // After all that the command started: the bindings take their sources' values.
-            _dispatcher.BeginInvoke(() =>
+            // After all that the command started, the server's replies included: the bindings
+            // take their sources' values.
+            _dispatcher.BeginInvoke(() => _replies.WhenNoneAwaited(() =>
             {
                 if (Page != null)
                     Page.RefreshBindings();
                 Console.WriteLine("ok");
                 Idle.Set();
-            });
+            }));
         }
 
         /// <summary>
@@ -213,7 +217,8 @@ namespace PhoneDevice
 
         /// <summary>
         /// Each character into the focused text box: KeyDown, the character unless handled,
-        /// KeyUp, and the text written back to a TwoWay binding.
+        /// KeyUp, and the text written back to a TwoWay binding. '&lt;' is the keyboard's Back key,
+        /// which removes the last character unless handled.
         /// </summary>
         private void Type(string text)
         {
@@ -227,8 +232,10 @@ namespace PhoneDevice
             {
                 char upper = char.ToUpperInvariant(c);
                 Key key = Key.Unknown;
-                int code = c == '.' ? 190 : c == ',' ? 188 : upper;
-                if (c >= '0' && c <= '9')
+                int code = c == '.' ? 190 : c == ',' ? 188 : c == '<' ? 8 : upper;
+                if (c == '<')
+                    key = Key.Back;
+                else if (c >= '0' && c <= '9')
                     key = Key.D0 + (c - '0');
                 else if (upper >= 'A' && upper <= 'Z')
                     key = Key.A + (upper - 'A');
@@ -236,7 +243,10 @@ namespace PhoneDevice
                 box.OnKeyDown(down);
                 if (!down.Handled)
                 {
-                    box.Text += c;
+                    if (key != Key.Back)
+                        box.Text += c;
+                    else if (box.Text.Length > 0)
+                        box.Text = box.Text.Substring(0, box.Text.Length - 1);
                     box.SelectionStart = box.Text.Length;
                 }
                 box.OnKeyUp(new KeyEventArgs(key, code));
@@ -251,6 +261,64 @@ namespace PhoneDevice
                 Console.WriteLine("no such item");
             else
                 list.SelectedIndex = index;
+        }
+
+        /// <summary>
+        /// The UI thread's SynchronizationContext, counting the asynchronous calls (the service
+        /// client's) that are started on it and whose replies have not yet run.
+        /// </summary>
+        private sealed class ReplyCounter : SynchronizationContext
+        {
+            private readonly SynchronizationContext _ui;
+            private int _awaited;
+            private Action _whenNone;
+
+            public ReplyCounter(SynchronizationContext ui)
+            {
+                _ui = ui;
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                _ui.Post(d, state);
+            }
+
+            public override SynchronizationContext CreateCopy()
+            {
+                return this;
+            }
+
+            public override void OperationStarted()
+            {
+                Interlocked.Increment(ref _awaited);
+            }
+
+            /// <summary>
+            /// Called once a reply is posted, so the count drops on the UI thread after it ran.
+            /// </summary>
+            public override void OperationCompleted()
+            {
+                Post(state =>
+                {
+                    if (Interlocked.Decrement(ref _awaited) == 0 && _whenNone != null)
+                    {
+                        Action whenNone = _whenNone;
+                        _whenNone = null;
+                        whenNone();
+                    }
+                }, null);
+            }
+
+            /// <summary>
+            /// Runs the action on the UI thread now, or once no reply is awaited.
+            /// </summary>
+            public void WhenNoneAwaited(Action action)
+            {
+                if (Volatile.Read(ref _awaited) == 0)
+                    action();
+                else
+                    _whenNone = action;
+            }
         }
     }
 }

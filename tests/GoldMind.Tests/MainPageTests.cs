@@ -43,12 +43,12 @@ namespace GoldMind.Tests
             {
                 phone.WaitForLoad();
                 phone.Send("tap MyGoldWeightText");
-                phone.Send("type 5a");
+                phone.Send("type <<<<25a");
                 phone.Send("tap CalculatorWeight");
                 string screen = phone.Send("screen");
 
-                Assert.Equal("10005", PhoneSession.Value(screen, "MyGoldWeightText"));
-                Assert.Equal(Server.Format(Server.OuncePrice("USD") / Server.GramsPerOunce * 10005), PhoneSession.Value(screen, "MyPriceText"));
+                Assert.Equal("25", PhoneSession.Value(screen, "MyGoldWeightText"));
+                Assert.Equal(Server.Format(Server.OuncePrice("USD") / Server.GramsPerOunce * 25), PhoneSession.Value(screen, "MyPriceText"));
             }
         }
 
