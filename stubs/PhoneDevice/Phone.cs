@@ -265,7 +265,8 @@ namespace PhoneDevice
 
         /// <summary>
         /// The UI thread's SynchronizationContext, counting the asynchronous calls (the service
-        /// client's) that are started on it and whose replies have not yet run.
+        /// client's) that are started on it and whose replies have not yet run. The count changes
+        /// on the UI thread only.
         /// </summary>
         private sealed class ReplyCounter : SynchronizationContext
         {
@@ -290,7 +291,7 @@ namespace PhoneDevice
 
             public override void OperationStarted()
             {
-                Interlocked.Increment(ref _awaited);
+                _awaited++;
             }
 
             /// <summary>
@@ -300,7 +301,7 @@ namespace PhoneDevice
             {
                 Post(state =>
                 {
-                    if (Interlocked.Decrement(ref _awaited) == 0 && _whenNone != null)
+                    if (--_awaited == 0 && _whenNone != null)
                     {
                         Action whenNone = _whenNone;
                         _whenNone = null;
@@ -314,7 +315,7 @@ namespace PhoneDevice
             /// </summary>
             public void WhenNoneAwaited(Action action)
             {
-                if (Volatile.Read(ref _awaited) == 0)
+                if (_awaited == 0)
                     action();
                 else
                     _whenNone = action;

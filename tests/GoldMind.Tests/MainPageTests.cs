@@ -78,9 +78,7 @@ namespace GoldMind.Tests
 
                 string tapped = phone.Send("tap Update");
                 Assert.Contains("storyboard begins", tapped);
-                // The price may arrive before the tap's own "ok".
-                if (!tapped.Contains("storyboard stops"))
-                    phone.ReadUntil(line => line == "storyboard stops");
+                Assert.Contains("storyboard stops", tapped);
                 Assert.Contains("storyboards running: none", phone.Send("screen"));
             }
         }

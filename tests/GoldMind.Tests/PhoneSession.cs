@@ -83,7 +83,8 @@ namespace GoldMind.Tests
         }
 
         /// <summary>
-        /// Shows the screen until it holds the text, and returns it.
+        /// Shows the screen, which the phone gives once the replies to the app's start have run,
+        /// checks that it holds the text, and returns it.
         /// </summary>
         internal string WaitForScreen(string text)
         {
@@ -91,7 +92,7 @@ namespace GoldMind.Tests
         }
 
         /// <summary>
-        /// Opens MainPage and waits until all 14 currencies have answered and the progress bar
+        /// Shows MainPage, checking that all 14 currencies have answered and the progress bar
         /// stopped.
         /// </summary>
         internal string WaitForLoad()
@@ -102,16 +103,9 @@ namespace GoldMind.Tests
 
         private string WaitForScreen(Func<string, bool> shown, string what)
         {
-            DateTime deadline = DateTime.UtcNow + Bound;
-            while (true)
-            {
-                string screen = Send("screen");
-                if (shown(screen))
-                    return screen;
-                if (DateTime.UtcNow > deadline)
-                    throw new TimeoutException("The screen never showed " + what + ":\n" + screen);
-                Thread.Sleep(50);
-            }
+            string screen = Send("screen");
+            Assert.True(shown(screen), "The screen does not show " + what + ":\n" + screen);
+            return screen;
         }
 
         /// <summary>
@@ -142,7 +136,7 @@ namespace GoldMind.Tests
         /// Reads what the phone prints until a line fits; throws if the phone ends first or takes
         /// too long.
         /// </summary>
-        internal string ReadUntil(Func<string, bool> last)
+        private string ReadUntil(Func<string, bool> last)
         {
             var text = new StringBuilder();
             DateTime deadline = DateTime.UtcNow + Bound;
