@@ -45,8 +45,9 @@ namespace GoldMind
             else
             {
                 
-                // Reached from the constructor, where NavigationService may not be ready yet.
-                NavigationService.GoBack();
+                // NavigationService is given only once the page is shown, so going back waits for
+                // Loaded.
+                Loaded += (sender, e) => NavigationService.GoBack();
             }
             
         }
@@ -92,8 +93,9 @@ namespace GoldMind
 
             
             var viewmodel = App.ViewModel;
-            // This and MainPage_Loaded both subscribe, so view_LoadDone can run more than once; it
-            // re-attaches the SelectionChanged handlers each time.
+            // This and MainPage_Loaded both subscribe, and Loaded comes again each time the page is
+            // shown, so a handler is removed before it is added and runs once.
+            viewmodel.LoadDone -= new PriceCache.LoadDone(view_LoadDone);
             viewmodel.LoadDone += new PriceCache.LoadDone(view_LoadDone);
 
         }
@@ -135,7 +137,9 @@ namespace GoldMind
 
             // Attached after setting SelectedIndex, so the initial selection does not write back
             // to the view model.
+            CurrencySetting.SelectionChanged -= new SelectionChangedEventHandler(CurrencySetting_SelectionChanged);
             CurrencySetting.SelectionChanged += new SelectionChangedEventHandler(CurrencySetting_SelectionChanged);
+            CurrencyCalculatorSetting.SelectionChanged -= new SelectionChangedEventHandler(CurrencyCalculatorSetting_SelectionChanged);
             CurrencyCalculatorSetting.SelectionChanged += new SelectionChangedEventHandler(CurrencyCalculatorSetting_SelectionChanged);
 
         }
@@ -175,6 +179,7 @@ namespace GoldMind
             
 
             var viewmodel = App.ViewModel;
+            viewmodel.LoadDone -= new PriceCache.LoadDone(view_LoadDone);
             viewmodel.LoadDone += new PriceCache.LoadDone(view_LoadDone);
 
             // If loading already finished before this page subscribed, the event will not fire
@@ -184,8 +189,11 @@ namespace GoldMind
                 view_LoadDone();
             }
 
+            UnitSetting.SelectionChanged -= new SelectionChangedEventHandler(UnitSetting_SelectionChanged);
             UnitSetting.SelectionChanged += new SelectionChangedEventHandler(UnitSetting_SelectionChanged);
+            UnitCalculatorSetting.SelectionChanged -= new SelectionChangedEventHandler(UnitCalculatorSetting_SelectionChanged);
             UnitCalculatorSetting.SelectionChanged += new SelectionChangedEventHandler(UnitCalculatorSetting_SelectionChanged);
+            CaratCalculatorSetting.SelectionChanged -= new SelectionChangedEventHandler(CaratCalculatorSetting_SelectionChanged);
             CaratCalculatorSetting.SelectionChanged += new SelectionChangedEventHandler(CaratCalculatorSetting_SelectionChanged);
         }
 

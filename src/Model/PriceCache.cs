@@ -156,6 +156,11 @@ namespace GoldMind.Model
         //add data to cache
         void _serviceClient_GetGoldPriceCompleted(object sender, GetGoldPriceCompletedEventArgs e)
         {
+            // A failed call has no Result; the currency stays as it was, and a load that never
+            // completes ends in the page's time-out.
+            if (e.Error != null)
+                return;
+
             // A repeat reply refreshes the existing model in place, so views bound to it keep
             // their reference; a reply for a currency that Currencys does not hold yet, as after
             // a restored cache, counts as its first.

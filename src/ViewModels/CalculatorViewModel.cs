@@ -139,7 +139,7 @@ namespace GoldMind.ViewModels
             {
                 oc.Add(item);
             }
-            Currencys = oc;
+            this.Currencys = oc;
         }
 
         public ObservableCollection<KeyValuePair<string, Unit>> Units { get; set; }
@@ -157,7 +157,7 @@ namespace GoldMind.ViewModels
                 CalculateGoldPrice();
                 if (PropertyChanged != null)
                 {
-                    PropertyChanged(this, new PropertyChangedEventArgs("Currency1"));
+                    PropertyChanged(this, new PropertyChangedEventArgs("Currency"));
                 }
             }
         }

@@ -212,7 +212,7 @@ namespace GoldMind.ViewModels
 
         public static readonly DependencyProperty LastUpdateProperty =
              DependencyProperty.Register("LastUpdate", typeof(DateTime), typeof(GoldPriceModel),
-                                        new PropertyMetadata(null));
+                                        new PropertyMetadata(DateTime.MinValue));
 
         public DateTime LastUpdate
         {

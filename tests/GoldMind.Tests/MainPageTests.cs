@@ -122,6 +122,21 @@ namespace GoldMind.Tests
                 string output = phone.Exit();
 
                 Assert.Contains("message box: No internet connection is available.", output);
+                // It goes back, which on the first page ends the app.
+                Assert.Contains("InvalidOperationException: There is no page to go back to.", output);
+                Assert.Equal(1, phone.ExitCodeOnceEnded());
+            }
+        }
+
+        [Fact]
+        public void WhenTheServerDoesNotAnswerTheAppSaysItCannotConnectAndLeaves()
+        {
+            using (var phone = new PhoneSession(PhoneSession.NewStorage(), server: false))
+            {
+                string output = phone.Exit();
+
+                Assert.Contains("message box: Can't connect to server try again later", output);
+                Assert.Contains("InvalidOperationException: There is no page to go back to.", output);
                 Assert.Equal(1, phone.ExitCodeOnceEnded());
             }
         }

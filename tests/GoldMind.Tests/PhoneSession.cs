@@ -15,7 +15,7 @@ namespace GoldMind.Tests
     /// </summary>
     internal sealed class PhoneSession : IDisposable
     {
-        private static readonly TimeSpan Bound = TimeSpan.FromSeconds(60);
+        private static readonly TimeSpan Bound = TimeSpan.FromSeconds(90);
 
         private readonly Process _process;
         private readonly List<string> _lines = new List<string>();
@@ -23,20 +23,28 @@ namespace GoldMind.Tests
         private bool _ended;
 
         /// <summary>
-        /// Without a network, the phone runs in a network namespace of its own (unshare -n).
+        /// Without a network, or without the server, the phone runs in a network namespace of its
+        /// own (unshare -n); without the server, a veth pair there is up, so the network is.
         /// </summary>
-        internal PhoneSession(string storage, string argument = null, bool network = true)
+        internal PhoneSession(string storage, string argument = null, bool network = true, bool server = true)
         {
             Server.Start();
-            var start = new ProcessStartInfo(network ? "dotnet" : "unshare")
+            var start = new ProcessStartInfo(network && server ? "dotnet" : "unshare")
             {
                 RedirectStandardInput = true,
                 RedirectStandardOutput = true,
                 UseShellExecute = false,
             };
-            if (!network)
+            if (!network || !server)
             {
                 start.ArgumentList.Add("-n");
+                if (network)
+                {
+                    start.ArgumentList.Add("sh");
+                    start.ArgumentList.Add("-c");
+                    start.ArgumentList.Add("ip link add veth0 type veth peer name veth1 && ip link set veth0 up"
+                                           + " && ip link set veth1 up && ip link set lo up && exec \"$0\" \"$@\"");
+                }
                 start.ArgumentList.Add("dotnet");
             }
             start.ArgumentList.Add("exec");

@@ -1,8 +1,10 @@
+using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows.Controls;
 using System.Windows.Input;
 using GoldMind.Enum;
+using GoldMind.GoldPriceWebService;
 using GoldMind.ViewModels;
 using Xunit;
 
@@ -27,6 +29,19 @@ namespace GoldMind.Tests
             calculator.ChangeCarat(position);
 
             Assert.Equal(carat, calculator.Carat);
+        }
+
+        [Fact]
+        public void CalculatorsCurrencyChangeNamesAPropertyThatItHas()
+        {
+            var calculator = new CalculatorViewModel(null);
+            var names = new List<string>();
+            calculator.PropertyChanged += (sender, e) => names.Add(e.PropertyName);
+
+            calculator.ChangeCurrency(Currency.JPY);
+
+            Assert.NotEmpty(names);
+            Assert.All(names, name => Assert.NotNull(typeof(CalculatorViewModel).GetProperty(name)));
         }
 
         [Theory]

@@ -15,11 +15,7 @@ namespace System.Windows
         public static DependencyProperty Register(string name, Type propertyType, Type ownerType,
                                                   PropertyMetadata typeMetadata)
         {
-            object defaultValue = typeMetadata == null ? null : typeMetadata.DefaultValue;
-            // A value type never reads as null: its default stands in for a null default.
-            if (defaultValue == null && propertyType.IsValueType)
-                defaultValue = Activator.CreateInstance(propertyType);
-            return new DependencyProperty(defaultValue);
+            return new DependencyProperty(typeMetadata == null ? null : typeMetadata.DefaultValue);
         }
     }
 }
